@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Enemy2Health : MonoBehaviour
+{
+    public float health = 150f; // The boss's current health
+
+    public void takeDamaged(float damage)
+    {
+        health -= damage; // Applies damage to the boss's health
+        // If the boss's health is 0 or less it is removed
+        if (health <= 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+}
