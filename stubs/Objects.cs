@@ -70,7 +70,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         // Still on an active object of the scene
         internal bool alive => GameObject.scene.Contains(gameObject) && gameObject.components.Contains(this) && gameObject.activeInHierarchy;
 
