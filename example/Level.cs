@@ -43,14 +43,15 @@ public static class Level
         player.AddComponent<RespawnManager>();
         player.AddComponent<WeaponInventory>();
         GameObject camera = Make("Camera", new Vector3(0, 0.6f, 0), player.transform);
+        Camera fpsCam = camera.AddComponent<Camera>();
         GameObject hand = Make("Hand", new Vector3(0.3f, -0.2f, 0.4f), camera.transform);
 
         GameObject crosshair = Make("Crosshair", Vector3.zero);
         crosshair.AddComponent<CrosshairManager>().crosshairImage = crosshair.AddComponent<Image>();
         crosshair.GetComponent<Image>().enabled = false; // Hidden until a gun is picked up
 
-        pistol = Gun("Pistol", new Vector3(0, 0, 4), hand, camera.AddComponent<Camera>());
-        smg = Gun("SMG", new Vector3(2, 0, 5), hand, camera.GetComponent<Camera>());
+        pistol = Gun("Pistol", new Vector3(0, 0, 4), hand, fpsCam);
+        smg = Gun("SMG", new Vector3(2, 0, 5), hand, fpsCam);
         Box("Enemy", new Vector3(0, 1, 15), new Vector3(1, 2, 1)).AddComponent<EnemyHealth>();
         Box("Boss", new Vector3(3, 1, 15), new Vector3(2, 2, 2)).AddComponent<Enemy2Health>();
         Box("JumpPad", new Vector3(6, 0, 0), new Vector3(2, 0.5f, 2), "JumpBoost", true);
