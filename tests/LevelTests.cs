@@ -24,9 +24,13 @@ public class LevelTests
         Level.Play("30* Horizontal=1, LeftShift");
         Assert.Equal(movement.sprintSpeed / 2, player.position.x, 3);
         Level.Play("Jump");
-        Assert.True(player.position.y > 0);
+        float jumped = player.position.y;
+        Assert.Equal((movement.walkJumpSpeed + Physics.gravity.y / 60) / 60, jumped, 4);
         Level.Play("60*");
         Assert.Equal(0, player.position.y);
+        Level.Play("LeftShift, Jump");
+        Assert.Equal(jumped, player.position.y, 4); // Sprinting doesn't change the jump
+        Level.Play("60*");
         Level.Play("90* Mouse X=1");
         Assert.Equal(1, player.forward.x, 3);
         Level.Play("60* Mouse Y=1");
@@ -34,15 +38,18 @@ public class LevelTests
     }
 
     [Fact]
-    public void JumpPadSendsThePlayerUpWhenEnteredInTheAir()
+    public void JumpPadSendsThePlayerUpWhenWalkedOntoOrEnteredInTheAir()
     {
+        Level.Load();
+        Level.Play("56* Horizontal=1");
+        Assert.Equal(movement.boostedJump / 60, player.position.y, 1);
         Level.Load();
         Level.Play("24* Horizontal=1");
         Level.Play("Horizontal=1, Jump");
-        Level.Play("40* Horizontal=1");
+        Level.Play("30* Horizontal=1");
         float y = player.position.y;
         Level.Play("");
-        Assert.Equal(movement.boostedJump * movement.walkSpeed / 60, player.position.y - y, 1);
+        Assert.Equal(movement.boostedJump / 60, player.position.y - y, 1);
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class PlayerMovement : MonoBehaviour
         // Handles the jumping
         if (characterController.isGrounded)
         {
-            moveDirection.y = 0; // Reset vertical velocity when grounded
+            if (moveDirection.y < 0) moveDirection.y = 0; // Reset falling velocity when grounded, keeping a jump pad's boost
             // If the player doesn't jump, they can't fly
             if (Input.GetButton("Jump"))
             {
@@ -71,7 +71,7 @@ public class PlayerMovement : MonoBehaviour
         moveDirection.y += Physics.gravity.y * Time.deltaTime;
 
         // Move the character
-        characterController.Move(moveDirection * currentSpeed * Time.deltaTime);
+        characterController.Move(new Vector3(moveDirection.x * currentSpeed, moveDirection.y, moveDirection.z * currentSpeed) * Time.deltaTime);
     }
 
     private void OnTriggerEnter(Collider other)
