@@ -30,7 +30,6 @@ public class LevelTests
         Assert.Equal(0, player.position.y);
         Level.Play("LeftShift, Jump");
         Assert.Equal(jumped, player.position.y, 4); // Sprinting doesn't change the jump
-        Level.Play("60*");
         Level.Play("90* Mouse X=1");
         Assert.Equal(1, player.forward.x, 3);
         Level.Play("60* Mouse Y=1");
