@@ -4,7 +4,7 @@ public class Enemy2Health : MonoBehaviour
 {
     public float health = 150f; // The boss's current health
 
-    public void takeDamaged(float damage)
+    public void takeDamage(float damage)
     {
         health -= damage; // Applies damage to the boss's health
         // If the boss's health is 0 or less it is removed

@@ -4,7 +4,7 @@ public class EnemyHealth : MonoBehaviour
 {
     public float health = 50f; // The enemy's current health
 
-    public void takeDamage1(float damage)
+    public void takeDamage(float damage)
     {
         health -= damage; // Applies damage to the enemy's health
         // If the enemy's health is 0 or less it is removed

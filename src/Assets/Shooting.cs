@@ -61,11 +61,11 @@ public class Shooting : MonoBehaviour
             // Make sure there is an enemy script attached
             if (enemy != null)
             {
-                enemy.takeDamage1(damage);  // Applying the damage
+                enemy.takeDamage(damage);  // Applying the damage
             }
             if(boss != null)
             {
-                boss.takeDamaged(damage);  // Applying the damage
+                boss.takeDamage(damage);  // Applying the damage
             }
         }
         if (gunAudio != null) { gunAudio.Play(); }
