@@ -34,9 +34,9 @@ public class HealthManager : MonoBehaviour
         }
     }
 
-    public void takeDamage(float d)
+    public void takeDamage(float damage)
     {
-        currentHealth -= d; // Applies damage to players health
+        currentHealth -= damage; // Applies damage to players health
         currentHealth = Mathf.Clamp(currentHealth, 0, maxHealth); // Keeps the player's health between 0 and maxHealth
         healthImage.fillAmount = currentHealth / maxHealth; // Changes health bar visible amount to be proportional to the player's health
     }
